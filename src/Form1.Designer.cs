@@ -106,6 +106,7 @@ namespace STC89C5xProgrammer
             this.uploadButton.Size = new System.Drawing.Size(122, 23);
             this.uploadButton.TabIndex = 12;
             this.uploadButton.Text = "Upload to STC89 chip";
+            this.uploadButton.Visible = false;
             this.uploadButton.Click += new System.EventHandler(this.uploadButton_Click);
             // 
             // progressBar1
@@ -149,6 +150,7 @@ namespace STC89C5xProgrammer
             this.highSpeedCheckBox.TabIndex = 13;
             this.highSpeedCheckBox.Text = "Set high speed (6T) mode";
             this.highSpeedCheckBox.UseVisualStyleBackColor = true;
+            this.highSpeedCheckBox.Visible = false;
             this.highSpeedCheckBox.CheckedChanged += new System.EventHandler(this.highSpeedCheckBox_CheckedChanged);
             // 
             // reloadFileButton
