@@ -76,10 +76,8 @@ def main():
                     print('dropped bad frame ' + frame.hex(' '), flush=True)
                     continue
                 kind, body = frame[5], frame[6:-2]
-                if kind in (0x8F, 0x8E):
+                if kind in (0x8F, 0x8E, 0x80):
                     os.write(master, reply(kind, body))
-                elif kind == 0x80:
-                    os.write(master, reply(0x80))
                 elif kind == 0x84:
                     flash[:] = b'\xFF' * len(flash)
                     os.write(master, reply(0x80))

@@ -6,7 +6,7 @@ using Xunit;
 
 public class HexFileTests
 {
-    const string Valid = ":0400000002003012B8\n:02018000ABCD05\n:00000001FF\n";
+    internal const string Valid = ":0400000002003012B8\n:02018000ABCD05\n:00000001FF\n";
 
     [Fact]
     public void LoadsHexFileIntoMemoryAndReloadsIt()

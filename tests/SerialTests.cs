@@ -33,7 +33,7 @@ public class SerialTests
     public void UploadWritesEveryBlockAndSetsHighSpeed()
     {
         string hex = Path.GetTempFileName() + ".hex";
-        File.WriteAllText(hex, ":0400000002003012B8\n:02018000ABCD05\n:00000001FF\n");
+        File.WriteAllText(hex, HexFileTests.Valid);
         string flash = Path.GetTempFileName();
         using (new Chip("--options FF --flash " + flash))
         {
