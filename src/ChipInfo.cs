@@ -83,7 +83,7 @@ namespace STC89C5xProgrammer
         case 0xF1B2: identString = "STC89LE510"; break;
         case 0xF1B3: identString = "STC89LE512"; break;
         case 0xF1B4: identString = "STC89LE514"; break;
-        case 0xF1B5: identString = "STC89C516"; break;
+        case 0xF1B5: identString = "STC89LE516"; break;
         case 0xFFFF: identString = "STC89C516RD/LV551"; break;
       }
 

@@ -88,7 +88,7 @@ namespace STC89C5xProgrammer
             {
                 sr = new StreamReader(fileName);
             }
-            catch (FileNotFoundException)
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
             {
                 fileContentsText.Text = "";
                 return;
@@ -127,7 +127,7 @@ namespace STC89C5xProgrammer
                 byte checksum=0;
                 // The byte sum wraps modulo 256. Counting the checksum byte, a valid record sums
                 // to zero: ":00000001FF" gives 00+00+00+01+FF = 0x100, which wraps to 0.
-                for (int i=1; i<s.Length; i+=2)
+                for (int i=1; i<s.Length-1; i+=2)
                     checksum += Convert.ToByte(s.Substring(i,2),16);
                 if (checksum != 0)
                 {
@@ -175,8 +175,8 @@ namespace STC89C5xProgrammer
                     for (int i = 0; i < byteCount; i++)
                         mem[address + i] = Convert.ToByte(s.Substring(9 + 2 * i, 2), 16);
                 }
-                memory = mem;
             }
+            memory = mem;
 
             // If the last used com port is here, reveal upload button
             foreach (string s in comPortComboBox.Items)

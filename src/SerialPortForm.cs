@@ -260,35 +260,42 @@ namespace STC89C5xProgrammer
 
         private void serialPort1_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
-            int count = serialPort1.BytesToRead;
-            // Bytes append at rxInIndex. The 32768-byte buffer is only reset when a packet is sent
-            // or a session starts.
-            serialPort1.Read(rxBuffer, rxInIndex, count);
-            for (int c = 0; c < count; c++) rxString += rxBuffer[rxInIndex++].ToString("X2") + " ";
-            Utils.SetControlPropertyValue(this.rxLabel, "Text", rxString);
+            // The timer sends on another thread, so both handlers take the port in turn.
+            lock (serialPort1)
+            {
+                int count = serialPort1.BytesToRead;
+                // Bytes append at rxInIndex. The 32768-byte buffer is only reset when a packet is sent
+                // or a session starts.
+                serialPort1.Read(rxBuffer, rxInIndex, count);
+                for (int c = 0; c < count; c++) rxString += rxBuffer[rxInIndex++].ToString("X2") + " ";
+                Utils.SetControlPropertyValue(this.rxLabel, "Text", rxString);
 
-            // Mode 1 is the handshake, where the target sends an info frame with a different
-            // layout, so it is parsed separately.
-            if (mode == 1) checkTargetInfo();
-            else checkIfPacketReceived();
+                // Mode 1 is the handshake, where the target sends an info frame with a different
+                // layout, so it is parsed separately.
+                if (mode == 1) checkTargetInfo();
+                else checkIfPacketReceived();
+            }
         }
 
         private void timerEvent(object sender, System.Timers.ElapsedEventArgs e)
         {
             byte[] txBuffer = new byte[1];
-            switch (mode)
+            lock (serialPort1)
             {
-                case 1:
-                    // The timer sends 7F every 20 ms while handshaking. After 400 tries, about 8
-                    // seconds, mode drops to 0 and the timer stops on its next tick.
-                    if (++tries > 400) mode = 0;
-                    txBuffer[0] = 0x7f;
-                    transmit(txBuffer, 0, 1);
-                    break;
+                switch (mode)
+                {
+                    case 1:
+                        // The timer sends 7F every 20 ms while handshaking. After 400 tries, about 8
+                        // seconds, mode drops to 0 and the timer stops on its next tick.
+                        if (++tries > 400) mode = 0;
+                        txBuffer[0] = 0x7f;
+                        transmit(txBuffer, 0, 1);
+                        break;
 
-                default:
-                    timer.Stop();
-                    break;
+                    default:
+                        timer.Stop();
+                        break;
+                }
             }
         }
 

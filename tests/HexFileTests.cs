@@ -53,6 +53,15 @@ public class HexFileTests
     }
 
     [Fact]
+    public void SavedFileInRemovedFolderOpensEmpty()
+    {
+        var form = Ui.Open("", Path.Combine(Path.GetTempPath(), "removed-folder", "prog.hex"));
+        Assert.Equal("", Ui.Find<TextBox>(form, "fileContentsText").Text);
+        Assert.False(Ui.Find<Button>(form, "uploadButton").Visible);
+        Ui.CloseAll();
+    }
+
+    [Fact]
     public void HighSpeedChoiceIsSaved()
     {
         var form = Ui.Open("", "");
