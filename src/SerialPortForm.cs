@@ -113,7 +113,7 @@ namespace STC89C5xProgrammer
 
             bool doubleSpeed = (rxBuffer[startField + 22] & 1) == 0;
             double divisor = doubleSpeed ? 9.3056 : 4.6258;
-            int Hz = (int)((double)xtalCount * (double)serialPort1.BaudRate / divisor);
+            int Hz = (int)((double)xtalCount * serialPort1.BaudRate / divisor);
 
             parent.ciForm.crystalMHz = Hz / 1.0e6;
             parent.ciForm.bslVersion = rxBuffer[startField + 20] * 256 + rxBuffer[startField + 21];
@@ -157,8 +157,7 @@ namespace STC89C5xProgrammer
                     if (mode < 9)
                     {
                         mode++;
-                        byte[] b80 = new byte[0];
-                        transmitPacket(0x80, 0, b80);
+                        transmitPacket(0x80, 0, new byte[0]);
                     }
                     else if (mode == 9)
                     {
@@ -194,7 +193,7 @@ namespace STC89C5xProgrammer
                             bUpload[4] = 0;
                             bUpload[5] = 128;
                             for (int c = 0; c < 128; c++) bUpload[6 + c] = parent.memory[nextDataPacketAddress + c];
-                            transmitPacket(00, 134, bUpload);
+                            transmitPacket(0x00, 134, bUpload);
                         }
                         if (nextDataPacketAddress == highestDataPacketAddress)
                         {
@@ -212,13 +211,11 @@ namespace STC89C5xProgrammer
                     }
                     break;
                 case 0x8d:
-                    byte[] b8c = new byte[0];
-                    transmitPacket(0x82, 0, b8c);
+                    transmitPacket(0x82, 0, new byte[0]);
                     break;
                 case 0x8e:
                     mode = 5;
-                    byte[] b = new byte[0];
-                    transmitPacket(0x80, 0, b);
+                    transmitPacket(0x80, 0, new byte[0]);
                     break;
                 case 0x8f:
                     mode = 4;
@@ -255,7 +252,7 @@ namespace STC89C5xProgrammer
             byte[] bBody = new byte[rxBuffer[4] - 6];
             for (int c = 0; c < rxBuffer[4] - 6; c++) bBody[c] = rxBuffer[6 + c];
             // The body passed on excludes the 6 header bytes and the 2 trailing bytes.
-            handleReceivedPacket((byte)rxBuffer[5], rxBuffer[4] - 6, bBody);
+            handleReceivedPacket(rxBuffer[5], rxBuffer[4] - 6, bBody);
         }
 
         private void serialPort1_DataReceived(object sender, SerialDataReceivedEventArgs e)
@@ -307,7 +304,7 @@ namespace STC89C5xProgrammer
             // Reload value rounded to nearest. Example: Hz 11059200, baud 9600, mul 32 gives 65536
             // - 36 + 0.5, so 65500 = FFDC. b0 = FF, b1 = DC, b2 = 00, b3 = 2*(256-220) = 48, fosc
             // = 81.
-            int scaler = (int)(65536.0 - ((double)Hz / ((double)baud * mul)) + 0.5);
+            int scaler = (int)(65536.0 - (Hz / (baud * mul)) + 0.5);
 
             b[0] = (byte)(scaler / 256);
             b[1] = (byte)(scaler & 0xff);
