@@ -91,12 +91,12 @@ namespace STC89C5xProgrammer
       // nibble the minor digit, and the low byte is appended as a character. Example: 0x36 in the
       // high byte with 'C' in the low byte gives "3.6C". Bits above 15 are not masked out of the
       // major digit.
-      string bslVersion = (this.bslVersion >> 12).ToString("X1") + "." + ((this.bslVersion & 0x0F00) >> 8).ToString("X1") + ((char)(this.bslVersion & 0xFF)).ToString();
+      string versionString = (this.bslVersion >> 12).ToString("X1") + "." + ((this.bslVersion & 0x0F00) >> 8).ToString("X1") + ((char)(this.bslVersion & 0xFF)).ToString();
 
       Utils.SetControlPropertyValue(this.chipTypeText, "Text", identString);
       // Shows one decimal place, e.g. 11.0592 becomes "11.1".
       Utils.SetControlPropertyValue(this.MHzText, "Text", this.crystalMHz.ToString("F1"));
-      Utils.SetControlPropertyValue(this.bootLoaderText, "Text", bslVersion);
+      Utils.SetControlPropertyValue(this.bootLoaderText, "Text", versionString);
 
       // Some option bits are active-low and some active-high. High speed, BSL pin, eeprom and
       // watchdog show as checked when their bit is 0. High gain, ALE and XRAM show as checked when

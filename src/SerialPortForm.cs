@@ -177,11 +177,11 @@ namespace STC89C5xProgrammer
                         // Send next data packet.
                         if (nextDataPacketAddress > highestDataPacketAddress)
                         {
-                            byte[] blast = new byte[] { 0x00, 0xff, 0xff, 0xff };
+                            byte[] bOptions = new byte[] { 0x00, 0xff, 0xff, 0xff };
                             // Bit 0 of the option byte is cleared for high-speed mode and set
                             // otherwise; all other bits are kept from the target.
-                            blast[0] = (byte)((parent.ciForm.optionsByte & 0xfe) | (setHighSpeedMode ? 0 : 1));
-                            transmitPacket(0x8d, 4, blast);                    
+                            bOptions[0] = (byte)((parent.ciForm.optionsByte & 0xfe) | (setHighSpeedMode ? 0 : 1));
+                            transmitPacket(0x8d, 4, bOptions);                    
                         }
                         else
                         {
